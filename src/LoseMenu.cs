@@ -1,0 +1,57 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.InputSystem;
+
+/// <summary>
+/// Game-over screen: Start reloads the last scene after resetting the player data.
+/// </summary>
+public class LoseMenu : MonoBehaviour
+{
+    private PlayerControls _controls;
+    public TouchControls TouchControls;
+
+    private void Awake()
+    {
+        _controls = new PlayerControls();
+        _controls.Gameplay.Start.performed += Pause;
+        // Touch handler is added once in Awake and never removed.
+        TouchControls.StartPerformed += TPause;
+    }
+
+    IEnumerator LoadScene()
+    {
+        // Reset runs before LastScene is read, so the scene that loads is the one left after the
+        // reset.
+        PlayerData.Instance.Value.Reset();
+
+        string i = PlayerData.Instance.Value.LastScene;
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(i);
+
+        while (!asyncLoad.isDone)
+        {
+            yield return null;
+        }
+    }
+
+    private void OnEnable()
+    {
+        _controls.Gameplay.Enable();
+    }
+
+    private void OnDisable()
+    {
+        _controls.Gameplay.Disable();
+    }
+
+    private void TPause(TouchControls.CallbackContext ctx)
+    {
+        StartCoroutine(LoadScene());
+    }
+
+    private void Pause(InputAction.CallbackContext ctx)
+    {
+        StartCoroutine(LoadScene());
+    }
+}

@@ -1,0 +1,53 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Win screen: pressing Start on a gamepad or touch returns to the main menu.
+/// </summary>
+public class WinMenu : MonoBehaviour
+{
+    private PlayerControls _controls;
+    public TouchControls TouchControls;
+
+    void Awake()
+    {
+        _controls = new PlayerControls();
+
+        _controls.Gameplay.Start.performed += Pause;
+        // Both handlers start a new load coroutine each time, so repeated presses start repeated
+        // loads.
+        TouchControls.StartPerformed += TPause;
+    }
+    
+    private IEnumerator LoadScene()
+    {
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("MainMenu");
+
+        while (!asyncLoad.isDone)
+        {
+            yield return null;
+        }
+    }
+
+    private void OnEnable()
+    {
+        _controls.Gameplay.Enable();
+    }
+
+    private void OnDisable()
+    {
+        _controls.Gameplay.Disable();
+    }
+
+    private void TPause(TouchControls.CallbackContext ctx)
+    {
+        StartCoroutine(LoadScene());
+    }
+
+    private void Pause(InputAction.CallbackContext ctx)
+    {
+        StartCoroutine(LoadScene());
+    }
+}
