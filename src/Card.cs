@@ -49,8 +49,8 @@ public class Card
 
     public override string ToString()
     {
-        // Uses Value, so face cards are named by their number 10.
-        return $"{GetValueString(Value)} of {GetColorString(Color)}";
+        // Uses RealValue, so face cards are named rather than counted as 10.
+        return $"{GetValueString(RealValue)} of {GetColorString(Color)}";
     }
 
     private string GetColorString(Colors c) {

@@ -146,12 +146,12 @@ public class Walker : MonoBehaviour
                 return;
             }
 
-            // The bus driver is the final challenge. With 10 or fewer wins he refuses, e.g. 7 wins
-            // shows "beat 3 others".
+            // The bus driver is the final challenge. With fewer than 10 wins he refuses, e.g. 7 wins
+            // shows "beat 3 others"; with 10 he is met like any other opponent.
             if (enemy.Name == "Bus driver")
             {
                 var count = PlayerData.Instance.Value.BeatList.Count;
-                if (count <= 10)
+                if (count < 10)
                 {
                     TextWriter.gameObject.SetActive(true);
                     TextWriter.SetText(new List<Line>
@@ -169,12 +169,8 @@ public class Walker : MonoBehaviour
                     // Disabling input stops the player walking off while the dialogue runs; the
                     // callback reloads "MainN" afterwards.
                     actions.Disable();
+                    return;
                 }
-
-
-                // With more than 10 wins nothing happens here, so the driver's duel is started
-                // only by some other path.
-                return;
             }
 
             AudioSource?.Stop();

@@ -9,6 +9,7 @@ namespace UnityEngine.InputSystem
     public class InputAction
     {
         private static readonly List<InputAction> Enabled = new();
+        private static readonly HashSet<string> Held = new();
         private readonly string _binding;
 
         public readonly struct CallbackContext
@@ -34,7 +35,13 @@ namespace UnityEngine.InputSystem
             if (!Enabled.Contains(this)) Enabled.Add(this);
         }
 
-        public void Disable() => Enabled.Remove(this);
+        /// <summary>
+        /// Disabling an action whose control is held cancels it.
+        /// </summary>
+        public void Disable()
+        {
+            if (Enabled.Remove(this) && Held.Contains(_binding)) canceled?.Invoke(default);
+        }
 
         /// <summary>
         /// A press (value not null) starts and performs, a release cancels, every action that is
@@ -42,6 +49,8 @@ namespace UnityEngine.InputSystem
         /// </summary>
         internal static void Trigger(string control, object value)
         {
+            if (value == null) Held.Remove(control);
+            else Held.Add(control);
             foreach (var action in Enabled.Where(a => a._binding == control).ToList())
             {
                 if (!Enabled.Contains(action)) continue;

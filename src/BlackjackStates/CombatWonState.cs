@@ -17,6 +17,8 @@ namespace BlackjackStates
             // Life above MaxLife after adding the reward is the amount shown as lost, e.g. reward
             // 100, life 80, max 150 gives 30.
             var invested = reward + context.PlayerContext.Life - PlayerData.Instance.Value.MaxLife;
+            PlayerData.Instance.Value.Life = System.Math.Min(reward + context.PlayerContext.Life, PlayerData.Instance.Value.MaxLife);
+            PlayerData.Instance.Value.Reputation = context.PlayerContext.Rep;
             
             // Adding the name here is what Walker checks to skip beaten opponents and to count
             // wins.

@@ -119,11 +119,10 @@ public class PlayerActionState : BaseState
             return;
 
 
-        // When every hand is bust or staying, the turn goes to comparison; otherwise the player
-        // picks again.
+        // When every hand is bust or staying, the enemy plays; otherwise the player picks again.
         if (context.PlayerContext.Hands.All(h => h.Bust || h.Staying))
         {
-            context.SetState((int)BasicStates.TurnResult);
+            context.SetState((int)BasicStates.EnemyChoice);
         }
         else
         {

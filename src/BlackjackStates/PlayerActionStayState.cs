@@ -27,6 +27,7 @@ public class PlayerActionStayState : BaseState
             lines.Add(new("But also super cool!"));
             lines.Add(new("You gain 50 reputation."));
             context.PlayerContext.Rep += 50;
+            context.Combat.PlayerReputationBar.SetValue(context.PlayerContext.Rep);
         }
 
         // The query runs after Staying is set, so the hand just closed is never picked again.
@@ -71,7 +72,7 @@ public class PlayerActionStayState : BaseState
         }
         else
         {
-            context.SetState((int)BasicStates.TurnResult);
+            context.SetState((int)BasicStates.EnemyChoice);
         }
     }
 }

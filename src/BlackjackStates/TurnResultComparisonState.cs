@@ -57,14 +57,14 @@ public class TurnResultComparisonState : BaseState
         // Each pass marks a hand Winning, shrinking the lazy count by one until both sides match.
         while (bestPlayerHands.Count() > bestEnemyHands.Count())
         {
-            lines.Add($"{context.EnemyContext.Name} cannot answer your {bestPlayerHands.First().Best()}!");
+            lines.Add($"{context.EnemyContext.Name} cannot answer your {bestPlayerHands.Last().Best()}!");
             bestPlayerHands.Last().Winning = true;
             context.EnemyContext.Life -= context.PlayerContext.Bet;
             context.Combat.EnemyLifeBar.SetValue(context.EnemyContext.Life);
         }
         while (bestPlayerHands.Count() < bestEnemyHands.Count())
         {
-            lines.Add($"{context.EnemyContext.Name} has a {bestEnemyHands.First().Best()} that you cannot answer!");
+            lines.Add($"{context.EnemyContext.Name} has a {bestEnemyHands.Last().Best()} that you cannot answer!");
             bestEnemyHands.Last().Winning = true;
             context.PlayerContext.Life -= context.EnemyContext.Bet;
             context.Combat.PlayerLifeBar.SetValue(context.PlayerContext.Life);
@@ -106,7 +106,7 @@ public class TurnResultComparisonState : BaseState
         }
         else
         {
-            context.SetState((int)BasicStates.EnemyChoice);
+            context.SetState(BlackjackContext.TURNSTARTSTATE);
         }
 
     }
