@@ -54,6 +54,8 @@ public abstract class GameTest
 
     protected static string Scene => SceneManager.GetActiveScene().name;
 
+    protected static string Dialogue => Program.Find<TextWriter>().GetComponent<Text>().text;
+
     /// <summary>
     /// Loads the Combat scene against the given opponent (a duck by default) and runs its first
     /// frame, in which the challenge opens.

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class WorldTests : GameTest
 {
     private static Vector3 Position => Program.Find<Walker>().transform.position;
-
-    private static string Dialogue => Program.Find<TextWriter>().GetComponent<Text>().text;
 
     [Fact]
     public void StartOnTheTitleOpensTheTown()
@@ -150,13 +147,21 @@ public class WorldTests : GameTest
         Assert.Equal("Combat", Scene);
     }
 
-    [Fact]
-    public void TheBusDriverRefusesBelowTenWinsWithTheCountLeft()
+    /// <summary>
+    /// Walks up to the driver from the station's south entrance.
+    /// </summary>
+    private static void MeetTheDriverAfter(int wins)
     {
-        Player.BeatList.AddRange(Enumerable.Range(0, 7).Select(i => "Opponent " + i));
+        Player.BeatList.AddRange(Enumerable.Range(0, wins).Select(i => "Opponent " + i));
         Player.Direction = "SouthNorth";
         Load("MainN");
         Touch("up", "up");
+    }
+
+    [Fact]
+    public void TheBusDriverRefusesBelowTenWinsWithTheCountLeft()
+    {
+        MeetTheDriverAfter(7);
 
         var lines = Read();
 
@@ -169,10 +174,7 @@ public class WorldTests : GameTest
     [Fact]
     public void TheBusDriversDuelStartsAtTenWins()
     {
-        Player.BeatList.AddRange(Enumerable.Range(0, 10).Select(i => "Opponent " + i));
-        Player.Direction = "SouthNorth";
-        Load("MainN");
-        Touch("up", "up");
+        MeetTheDriverAfter(10);
 
         Assert.Equal("Oh oh", Program.Find<AudioSource>().Played.Single().name);
         Assert.Equal("You're impressive, but you'll never get out of here!", Dialogue);
