@@ -37,6 +37,7 @@ public static class Program
         Scenes.Register();
         SceneManager.LoadScene("MainMenu");
         Run(SettleFrames);
+        Console.WriteLine("Type up, down, left, right, a, b or start, one or more to a line.");
         Console.Write(Show());
         string line;
         while ((line = Console.ReadLine()) != null)
@@ -45,7 +46,7 @@ public static class Program
             {
                 if (!Controls.ContainsKey(word))
                 {
-                    Console.WriteLine($"? {word}: type up, down, left, right, a, b or start");
+                    Console.WriteLine($"? {word}: not a button");
                     continue;
                 }
                 Press(word, gamepad);
