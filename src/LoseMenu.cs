@@ -10,6 +10,7 @@ using UnityEngine.InputSystem;
 public class LoseMenu : MonoBehaviour
 {
     private PlayerControls _controls;
+    private bool _loading;
     public TouchControls TouchControls;
 
     private void Awake()
@@ -22,6 +23,11 @@ public class LoseMenu : MonoBehaviour
 
     IEnumerator LoadScene()
     {
+        // Only the first press loads; later presses while loading start nothing.
+        if (_loading)
+            yield break;
+        _loading = true;
+
         // Reset runs before LastScene is read, so the scene that loads is the one left after the
         // reset.
         PlayerData.Instance.Value.Reset();

@@ -10,6 +10,7 @@ using UnityEngine.InputSystem;
 public class MainMenu : MonoBehaviour
 {
     private PlayerControls _controls;
+    private bool _loading;
     public TouchControls TouchControls;
 
     void Start()
@@ -33,6 +34,11 @@ public class MainMenu : MonoBehaviour
 
     IEnumerator LoadScene()
     {
+        // Only the first press loads; later presses while loading start nothing.
+        if (_loading)
+            yield break;
+        _loading = true;
+
         // The scene name must match an entry in the build settings.
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("Main");
 

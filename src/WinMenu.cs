@@ -9,6 +9,7 @@ using UnityEngine.SceneManagement;
 public class WinMenu : MonoBehaviour
 {
     private PlayerControls _controls;
+    private bool _loading;
     public TouchControls TouchControls;
 
     void Awake()
@@ -16,13 +17,16 @@ public class WinMenu : MonoBehaviour
         _controls = new PlayerControls();
 
         _controls.Gameplay.Start.performed += Pause;
-        // Both handlers start a new load coroutine each time, so repeated presses start repeated
-        // loads.
         TouchControls.StartPerformed += TPause;
     }
     
     private IEnumerator LoadScene()
     {
+        // Only the first press loads; later presses while loading start nothing.
+        if (_loading)
+            yield break;
+        _loading = true;
+
         AsyncOperation asyncLoad = SceneManager.LoadSceneAsync("MainMenu");
 
         while (!asyncLoad.isDone)
