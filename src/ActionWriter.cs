@@ -82,10 +82,10 @@ public class ActionWriter : MonoBehaviour
             x.gameObject.SetActive(true);
         }
 
-        // Index 2 is Split, hidden whenever the player's hand cannot split.
+        // Split is hidden whenever the player's hand cannot split.
         if (!Context.PlayerContext.CanSplit)
         {
-            _actions[2].gameObject.SetActive(false);
+            _actions[ACTION_SPLIT].gameObject.SetActive(false);
         }
     }
 

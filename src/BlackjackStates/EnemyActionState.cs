@@ -31,12 +31,12 @@ namespace BlackjackStates
             {
                 var hand = hands.Where(h => !h.Staying && !h.Bust).First();
 
-                // Only pairs of 1, 7, 8 or 9 are split; other pairs are played as one hand.
+                // Only pairs of aces, 7, 8 or 9 are split; other pairs are played as one hand.
                 if (hand.CanSplit)
                 {
                     switch (hand.Cards[0].Value)
                     {
-                        case 1:
+                        case Card.Ace:
                         case 9:
                         case 8:
                         case 7:
@@ -65,9 +65,9 @@ namespace BlackjackStates
                 else
                 {
                     var option = options.Max();
-                    // Hits at 16 or less, or at 18 or less while holding a card of value 1; stays
+                    // Hits at 16 or less, or at 18 or less while holding an ace; stays
                     // otherwise.
-                    if (option <= 16 || (option <= 18 && hand.HasValue(1)))
+                    if (option <= 16 || (option <= 18 && hand.HasValue(Card.Ace)))
                     {
                         hand.Cards.Add(Deck.Instance.Value.NewCard());
                     }

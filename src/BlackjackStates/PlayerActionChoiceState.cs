@@ -42,23 +42,23 @@ namespace BlackjackStates
         {
             // Other values match no branch, so the state stays here until a known action is
             // chosen.
-            if (context.SelectedAction == 0)
+            if (context.SelectedAction == ActionWriter.ACTION_HIT)
             {
                 context.SetState(BlackjackContext.PLAYERACTIONSTATE);
             }
-            else if (context.SelectedAction == 1)
+            else if (context.SelectedAction == ActionWriter.ACTION_STAY)
             {
                 context.SetState(BlackjackContext.PLAYERACTIONSTAYSTATE);
             }
-            else if (context.SelectedAction == 3)
+            else if (context.SelectedAction == ActionWriter.ACTION_SPECIAL)
             {
                 context.SetState(BlackjackContext.PLAYERSPECIALSTATE);
             }
-            else if (context.SelectedAction == 4)
+            else if (context.SelectedAction == ActionWriter.ACTION_FLEE)
             {
                 context.SetState(BlackjackContext.FLEEINGSTATE);
             }
-            else if (context.SelectedAction == 2)
+            else if (context.SelectedAction == ActionWriter.ACTION_SPLIT)
             {
                 context.SetState(BlackjackContext.PLAYERACTIONSPLITSTATE);
             }

@@ -21,25 +21,25 @@ namespace BlackjackStates
         }
 
         /// <summary>
-        /// Option 4 returns to the normal action menu; other values wait.
+        /// BACK returns to the normal action menu; other values wait.
         /// </summary>
         public override void Conduct(BlackjackContext context)
         {
             switch(context.SelectedAction)
             {
-                case 0:
+                case SpecialWriter.SPECIAL_SPLIT:
                     context.SetState(BlackjackContext.PLAYERSPECIALSPLITSTATE);
                     break;
-                case 1:
+                case SpecialWriter.SPECIAL_PEEK:
                     context.SetState(BlackjackContext.PLAYERSPECIALPEEKSTATE);
                     break;
-                case 2:
+                case SpecialWriter.SPECIAL_WALLET:
                     context.SetState(BlackjackContext.PLAYERSPECIALWALLETSTATE);
                     break;
-                case 3:
+                case SpecialWriter.SPECIAL_FLIP:
                     context.SetState(BlackjackContext.PLAYERSPECIALFLIPSTATE);
                     break;
-                case 4:
+                case SpecialWriter.BACK:
                     context.SetState(BlackjackContext.PLAYERACTIONCHOICESTATE);
                     break;
                 // Unknown selections do nothing, so the menu stays open.
