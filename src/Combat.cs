@@ -45,8 +45,7 @@ public class Combat : MonoBehaviour
     public void ExitCombat()
     {
         // Combat returns to the scene recorded as the last one in the player data.
-        string i = PlayerData.Instance.Value.LastScene;
-        StartCoroutine(LoadScene(i));
+        StartCoroutine(LoadScene(PlayerData.Instance.Value.LastScene));
     }
 
     /// <summary>

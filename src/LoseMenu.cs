@@ -32,8 +32,7 @@ public class LoseMenu : MonoBehaviour
         // reset.
         PlayerData.Instance.Value.Reset();
 
-        string i = PlayerData.Instance.Value.LastScene;
-        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(i);
+        AsyncOperation asyncLoad = SceneManager.LoadSceneAsync(PlayerData.Instance.Value.LastScene);
 
         while (!asyncLoad.isDone)
         {

@@ -164,11 +164,9 @@ public class Walker : MonoBehaviour
                             Callback = () => { StartCoroutine(LoadScene("MainN")); }
                         }
                     });
-                    var actions = _controls.Gameplay;
-
                     // Disabling input stops the player walking off while the dialogue runs; the
                     // callback reloads "MainN" afterwards.
-                    actions.Disable();
+                    _controls.Gameplay.Disable();
                     return;
                 }
             }
@@ -188,11 +186,9 @@ public class Walker : MonoBehaviour
                     Callback = () => { StartCoroutine(LoadScene("Combat")); }
                 }
             });
-            var action = _controls.Gameplay;
-
             // Input stays off until the scene change, so the player cannot trigger a second
             // encounter meanwhile.
-            action.Disable();
+            _controls.Gameplay.Disable();
             return;
         }
 

@@ -17,7 +17,7 @@ namespace BlackjackStates
                 {
                     "You stood up and left the battle!",
                     "You can just do that?",
-                    $"You left the {10} dollars you lost."
+                    "You left the 10 dollars you lost."
                 };
 
                 context.Combat.TextWriter.SetText(text);

@@ -28,7 +28,7 @@ namespace BlackjackStates
             {
                 new Line()
                 {
-                    Text = $"You split your cards!",
+                    Text = "You split your cards!",
                     Callback = () =>
                     {
                         // The callback shows the current hand once its line is displayed.

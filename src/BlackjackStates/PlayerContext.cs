@@ -7,7 +7,7 @@ namespace BlackjackStates;
 /// </summary>
 public class PlayerContext
 {
-    private int _life = new();
+    private int _life = 0;
     public int Life
     {
         get { return _life; }
