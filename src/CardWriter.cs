@@ -31,13 +31,13 @@ public class CardWriter : MonoBehaviour
             if (i < cards.Count)
             {
                 Cards[i].SetActive(true);
-                var m = Cards[i].GetComponent<SpriteRenderer>();
+                var spriteRenderer = Cards[i].GetComponent<SpriteRenderer>();
 
                 // get column of sprite
-                var sprite = (int)cards[i].Color * 13;
+                var suitOffset = (int)cards[i].Color * 13;
 
                 // Ace of Hearts is index 0, King of Clubs is 3 * 13 + 13 - 1 = 51.
-                m.sprite = _cardSprites[cards[i].RealValue + sprite - 1];
+                spriteRenderer.sprite = _cardSprites[cards[i].RealValue + suitOffset - 1];
             }
             else
             {

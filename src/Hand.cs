@@ -129,20 +129,20 @@ public class Hand
     /// </summary>
     public string SumsToString(IEnumerable<int> sums)
     {
-        string @string;
+        string text;
         if (sums.Count() > 2)
         {
             var i = sums.Count() - 1;
-            @string = $"{String.Join(", ", sums.Take(i))} or {sums.ElementAt(i)}";
+            text = $"{String.Join(", ", sums.Take(i))} or {sums.ElementAt(i)}";
         }
         else if (sums.Count() == 2)
         {
-            @string = $"{sums.ElementAt(0)} or {sums.ElementAt(1)}";
+            text = $"{sums.ElementAt(0)} or {sums.ElementAt(1)}";
         }
         else
         {
-            @string = $"{sums.First()}";
+            text = $"{sums.First()}";
         }
-        return @string;
+        return text;
     }
 }

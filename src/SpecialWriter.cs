@@ -143,14 +143,14 @@ public class SpecialWriter : MonoBehaviour
     {
         for (int i = 0; i < _actionTexts.Count; i++)
         {
-            var (first, second) = _actionTexts[i];
+            var (text, hovered) = _actionTexts[i];
             if (i == action)
             {
-                Specials[i].text = second;
+                Specials[i].text = hovered;
             }
             else
             {
-                Specials[i].text = first;
+                Specials[i].text = text;
             }
         }
 
@@ -188,14 +188,14 @@ public class SpecialWriter : MonoBehaviour
     {
         // Only the vertical axis counts; scaling by 10 before rounding turns a tilt of 0.05 or
         // more into a step, e.g. 0.3 gives 3, up, and a pure left or right gives 0, no move.
-        var which = Mathf.RoundToInt(vec.y * 10.0f);
+        var y = Mathf.RoundToInt(vec.y * 10.0f);
         var max = _actionTexts.Count - 1;
-        if (which > 0)
+        if (y > 0)
         {
             // Up from the first entry wraps to the last, and down from the last wraps back to 0.
             CursorTo(Selected > 0 ? Selected - 1 : max);
         }
-        else if (which < 0)
+        else if (y < 0)
         {
             CursorTo(Selected < max ? Selected + 1 : 0);
         }

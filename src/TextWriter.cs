@@ -27,12 +27,11 @@ public class TextWriter : MonoBehaviour
     private readonly float _speed = 0.01f;
 
     /// <summary>
-    /// Holds words rather than characters despite the name _charIndex, so text reveals one word per
-    /// tick.
+    /// Holds words rather than characters, so text reveals one word per tick.
     /// </summary>
     private string[] _toPrint;
     private float _delta;
-    private int _charIndex;
+    private int _wordIndex;
 
     private Text _textComponent;
     private Queue<Line> _allText = new Queue<Line>();
@@ -69,13 +68,13 @@ public class TextWriter : MonoBehaviour
         if (_delta > _speed)
         {
             _delta = 0;
-            if (_toPrint != null && _charIndex < _toPrint.Length)
+            if (_toPrint != null && _wordIndex < _toPrint.Length)
             {
                 // Re-inserts the single space that Split removed; repeated spaces in the source
                 // come back as one each.
-                if (_charIndex > 0) _textComponent.text += " ";
-                _textComponent.text += _toPrint[_charIndex];
-                ++_charIndex;
+                if (_wordIndex > 0) _textComponent.text += " ";
+                _textComponent.text += _toPrint[_wordIndex];
+                ++_wordIndex;
             }
         }
     }
@@ -148,7 +147,7 @@ public class TextWriter : MonoBehaviour
         // Starts the reveal from a clean box and a fresh timer so no leftover delta skips the
         // first word.
         _delta = 0;
-        _charIndex = 0;
+        _wordIndex = 0;
         if (_textComponent != null)
         {
             _textComponent.text = "";

@@ -23,10 +23,10 @@ public class PlayerSpecialPeekState : BaseState
         context.PlayerContext.Rep = rep;
         context.Combat.PlayerReputationBar.SetValue(context.PlayerContext.Rep);
 
-        var c = Deck.Instance.Value.Peek();
+        var card = Deck.Instance.Value.Peek();
         var lines = new List<string> {
             "You point behind " + context.EnemyContext.Name + " and made them look.",
-            "You peek at the next card, it's " + c.ToString() + "!",
+            "You peek at the next card, it's " + card.ToString() + "!",
         };
         context.Combat.TextWriter.SetText(lines);
     }
